@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace telriRaFramework.GUI
+{
+	public class ZZGUIModifierSprite : MonoBehaviour
+	{
+		public string SpriteName;
+	}
+}
