@@ -6,16 +6,9 @@ using Newtonsoft.Json;
 /// <summary>The game's data tables, read from the data files in Resources.</summary>
 public class ZZDataContainer_DNG
 {
-	static ZZDataContainer_DNG instance;
-
 	public static ZZDataContainer_DNG Instance
 	{
-		get
-		{
-			if (instance == null)
-				instance = new ZZDataContainer_DNG();
-			return instance;
-		}
+		get { return ZZGlobalSingletonData<ZZDataContainer_DNG>.Instance; }
 	}
 
 	public Dictionary<string, object> Cardpacks = Load("Cardpacks");

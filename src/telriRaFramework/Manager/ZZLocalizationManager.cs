@@ -7,21 +7,11 @@ namespace telriRaFramework.Manager
 	/// <summary>The game's texts and localized sprite names, by key, from Resources/Localization.</summary>
 	public class ZZLocalizationManager
 	{
-		static ZZLocalizationManager instance;
-
-		Dictionary<string, string> table;
+		Dictionary<string, string> table = JsonConvert.DeserializeObject<Dictionary<string, string>>(Resources.Load<TextAsset>("Localization").text);
 
 		public static ZZLocalizationManager Instance
 		{
-			get
-			{
-				if (instance == null)
-				{
-					instance = new ZZLocalizationManager();
-					instance.table = JsonConvert.DeserializeObject<Dictionary<string, string>>(Resources.Load<TextAsset>("Localization").text);
-				}
-				return instance;
-			}
+			get { return ZZGlobalSingletonData<ZZLocalizationManager>.Instance; }
 		}
 
 		public string Get(string _key)
