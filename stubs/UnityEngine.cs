@@ -1,7 +1,8 @@
 // Plain stand-in for the Unity engine, the host of the game's scripts, which cannot run here.
 // It holds only the members the project calls. Scenes are built by the host program (Host.Level),
 // game time advances in fixed frames (Host.Run), and Awake, Start, Update, coroutines, Invoke and
-// SendMessage follow Unity's order. AudioSource prints what it plays, in place of a speaker.
+// SendMessage follow Unity's order; SendMessage asks for a receiver only when RequireReceiver is
+// given. AudioSource prints what it plays, in place of a speaker.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -69,7 +69,7 @@ public class GameTests
 			Assert.Equal(type == ZZDP_Card.CardBoxType.Gold ? 50 : 0, Game.player.Gold);
 			Assert.Equal(type == ZZDP_Card.CardBoxType.Gold, Game.achievements.Achieved.Contains("Gold_50"));
 			Assert.Equal(type == ZZDP_Card.CardBoxType.Item ? 1 : 0, Game.player.Items.Count(item => item.ResourceName.EndsWith("_S")));
-			Assert.Equal(type == ZZDP_Card.CardBoxType.Booster, Game.player.BoosterInventory != null && Game.player.BoosterInventory.Single().Name != "Wind");
+			Assert.Equal(type == ZZDP_Card.CardBoxType.Booster, Game.player.BoosterInventory != null && Game.player.BoosterInventory.Single().Name != "Wind" && Game.player.BoosterInventory[0].Count == 1);
 		}
 	}
 
