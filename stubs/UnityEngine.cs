@@ -239,11 +239,9 @@ namespace UnityEngine
 		public static void LoadLevel(string name) { Host.pendingLevel = name; }
 	}
 
-	public class YieldInstruction { }
+	public class WaitForEndOfFrame { }
 
-	public class WaitForEndOfFrame : YieldInstruction { }
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
