@@ -22,7 +22,7 @@ namespace UnityEngine
 
 		public static Object Instantiate(Object original)
 		{
-			return Host.Copy(original as GameObject ?? ((Component)original).gameObject);
+			return Host.Copy((GameObject)original);
 		}
 
 		public static void Destroy(Object obj)
@@ -32,8 +32,7 @@ namespace UnityEngine
 
 		public static void DontDestroyOnLoad(Object obj)
 		{
-			GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
-			go.transform.root.gameObject.kept = true;
+			((GameObject)obj).transform.root.gameObject.kept = true;
 		}
 
 		public static T[] FindObjectsOfType<T>() where T : Object
@@ -106,10 +105,6 @@ namespace UnityEngine
 		public Collider collider { get { return gameObject.collider; } }
 		public Animation animation { get { return gameObject.animation; } }
 		public T GetComponent<T>() where T : Component { return gameObject.GetComponent<T>(); }
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
-		{
-			gameObject.SendMessage(methodName, value, options);
-		}
 	}
 
 	public class Behaviour : Component
