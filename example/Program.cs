@@ -39,7 +39,7 @@ public static class Program
 		else if (!scene.TouchEnabled)
 			Console.WriteLine("touch is off: " + step);
 		else
-			scene.SendMessage(click[0], click.Length > 1 ? (object)int.Parse(click[1]) : null, SendMessageOptions.RequireReceiver);
+			scene.gameObject.SendMessage(click[0], click.Length > 1 ? (object)int.Parse(click[1]) : null, SendMessageOptions.RequireReceiver);
 	}
 
 	static void PrintScreen()
