@@ -156,15 +156,15 @@ public class ZZScene_Box : telriRaFramework.Scene.ZZScene
 		param.Add ("delay",0f);
 		// 0.06 × 10 = 0.6s. The wait below uses the same value, so the draw starts as the title
 		// ends.
-		param.Add ("titleTime",(float)(0.06f*10));
-		param.Add ("moveTime",(float)(0.09f));
+		param.Add ("titleTime",0.06f*10);
+		param.Add ("moveTime",0.09f);
 		Instance.BroadCastViewMessage ("ShowFXTitle", param);
 		
 		// Shine Glitter
 		param = new Hashtable ();
 		Instance.BroadCastViewMessage ("ShowFXGlitter", param);
 		
-		yield return new WaitForSeconds((float)(0.06f*10));
+		yield return new WaitForSeconds(0.06f*10);
 		
 		// Card Draw
 		StartCoroutine (ProcessDraw ());
@@ -244,7 +244,7 @@ public class ZZScene_Box : telriRaFramework.Scene.ZZScene
 			
 			Instance.BroadCastViewMessage ("ShowFXBoxMiss", new Hashtable());
 			
-			yield return new WaitForSeconds((float)(0.06f*10));
+			yield return new WaitForSeconds(0.06f*10);
 			
 			// Disappear
 			param = new Hashtable ();
@@ -357,7 +357,7 @@ public class ZZScene_Box : telriRaFramework.Scene.ZZScene
 
 		// 0.06 × 27 = 1.62s. With 1.35 + 1.8 + 1.62 + 1.68, a reward pick reaches the dungeon
 		// scene about 6.45s after the click.
-		yield return new WaitForSeconds((float)(0.06f*27));
+		yield return new WaitForSeconds(0.06f*27);
 
 		// Disappear
 		param = new Hashtable ();
