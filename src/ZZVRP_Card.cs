@@ -127,11 +127,9 @@ public class ZZVRP_Card : ZZViewReceiverPanel
 
         // Scale X shrinks to 0 and then grows back to 1, about 0.06 s in all. The back is switched
         // on at the midpoint, while the card is edge-on.
-        Tweener temp = HOTween.To( transform, 0.03f, new TweenParms().Prop( "localScale", new Vector3( 0, 1, 1 ), false ).Ease( EaseType.Linear ).OnComplete( ShowCardBack ) );
-        Tweener temp1 = HOTween.To( transform, 0.03f, new TweenParms().Prop( "localScale", new Vector3( 1, 1, 1 ), false ).Ease( EaseType.Linear ) );
         var sequence = new Sequence();
-        sequence.Append( temp );
-        sequence.Append( temp1 );
+        sequence.Append( HOTween.To( transform, 0.03f, new TweenParms().Prop( "localScale", new Vector3( 0, 1, 1 ), false ).Ease( EaseType.Linear ).OnComplete( ShowCardBack ) ) );
+        sequence.Append( HOTween.To( transform, 0.03f, new TweenParms().Prop( "localScale", new Vector3( 1, 1, 1 ), false ).Ease( EaseType.Linear ) ) );
         sequence.Play();
     }
     
@@ -154,11 +152,9 @@ public class ZZVRP_Card : ZZViewReceiverPanel
 
         ZZSoundManager.Instance.PlayEffect( "SE_BX_CardFlip" );
 
-        Tweener temp = HOTween.To( transform, delay, new TweenParms().Prop( "localScale", new Vector3( 0, 1, 1 ), false ).Ease( EaseType.Linear ).OnComplete( HideCardBack ) );
-        Tweener temp1 = HOTween.To( transform, delay, new TweenParms().Prop( "localScale", new Vector3( 1, 1, 1 ), false ).Ease( EaseType.Linear ) );
         var sequence = new Sequence();
-        sequence.Append( temp );
-        sequence.Append( temp1 );
+        sequence.Append( HOTween.To( transform, delay, new TweenParms().Prop( "localScale", new Vector3( 0, 1, 1 ), false ).Ease( EaseType.Linear ).OnComplete( HideCardBack ) ) );
+        sequence.Append( HOTween.To( transform, delay, new TweenParms().Prop( "localScale", new Vector3( 1, 1, 1 ), false ).Ease( EaseType.Linear ) ) );
         sequence.Play();
     }
     
