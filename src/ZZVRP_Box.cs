@@ -29,7 +29,7 @@ public class ZZVRP_Box : ZZViewReceiverPanel
             strType = "Luxury";
             break;
             
-        };
+        }
 
         sprites["Sprite - BoxBody"].SpriteName = "MST_Box_" + strType + "_Body";
         sprites["Sprite - BoxTopClosed"].SpriteName = "MST_Box_" + strType + "_Cover_Close";
