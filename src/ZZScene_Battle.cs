@@ -4,10 +4,6 @@ using System;
 
 public class ZZScene_Battle : telriRaFramework.Scene.ZZScene
 {
-	public ZZScene_Battle ()
-	{
-	}
-
 	void Start () 
 	{
 		// Must run before the hand is read below. With no player loaded it rebuilds the game data

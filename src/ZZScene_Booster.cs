@@ -6,11 +6,6 @@ using System.Collections.Generic;
 
 public class ZZScene_Booster : telriRaFramework.Scene.ZZScene
 {
-	
-	public ZZScene_Booster ()
-	{
-	}
-
 	void Start ()
 	{
 		ZZDP_Player player = ZZGlobalSingletonData<ZZDP_Game>.Instance.player;

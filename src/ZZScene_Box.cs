@@ -4,11 +4,6 @@ using System.Collections.Generic;
 
 public class ZZScene_Box : telriRaFramework.Scene.ZZScene
 {
-	
-	public ZZScene_Box ()
-	{
-	}
-
 	// Use this for initialization
 	IEnumerator Start () 
 	{
